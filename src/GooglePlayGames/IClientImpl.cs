@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace GooglePlayGames
+{
+    internal interface IClientImpl
+    {
+        GooglePlayGames.Native.PInvoke.PlatformConfiguration
+            CreatePlatformConfiguration();
+
+        TokenClient CreateTokenClient(bool reset);
+    }
+}
