@@ -38,6 +38,7 @@ namespace UnityEngine
             Social.reports.Clear();
             Application.systemLanguage = SystemLanguage.English;
             Application.lastOpenedURL = null;
+            Application.isPlaying = false;
             Input.mousePosition = Vector3.zero;
             Input.held = false;
             Input.endFrame();

@@ -114,7 +114,7 @@ public class JobTests : GameTest {
         Assert.InRange(bar.x, -2f, 2f);
         Assert.Equal(2.66f, Tagged("Line").GetComponent<LineRenderer>().GetPosition(1).x, 2);
         Engine.Run(1.2f);
-        Assert.Equal(Vector3.zero.x, Tagged("Line").GetComponent<LineRenderer>().GetPosition(1).x);
+        Assert.Equal(0, Tagged("Line").GetComponent<LineRenderer>().GetPosition(1).x);
         Play("up 700 640");
         Engine.Run(1);
         Assert.False(touch.pause);
