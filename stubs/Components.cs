@@ -185,7 +185,8 @@ namespace UnityEngine
         // The nearest collider box that the ray passes through.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit { collider = Object.FindObjectsOfType<Collider>().OrderBy(c => c.entry(ray)).FirstOrDefault(c => c.entry(ray) < float.PositiveInfinity) };
+            hitInfo = new RaycastHit { collider = Object.FindObjectsOfType<Collider>().Select(c => (collider: c, entry: c.entry(ray)))
+                .Where(hit => hit.entry < float.PositiveInfinity).OrderBy(hit => hit.entry).FirstOrDefault().collider };
             return hitInfo.collider != null;
         }
     }

@@ -20,8 +20,10 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         static Object alive(Object o) => o is null || o.destroyed ? null : o;
 
+        // An object already destroyed is left as it is.
         public static void Destroy(Object obj)
         {
+            if (obj == null) return;
             if (obj is GameObject go) go.destroy();
             else if (obj is Component c) c.destroy();
         }
@@ -60,14 +62,7 @@ namespace UnityEngine
             copy.transform.localRotation = source.transform.localRotation;
             copies[source] = copy;
             copies[source.transform] = copy.transform;
-            foreach (Component c in source.components.Skip(1))
-            {
-                Component clone = (Component)Activator.CreateInstance(c.GetType(), true);
-                clone.gameObject = copy;
-                copy.components.Add(clone);
-                if (clone is MonoBehaviour b) Engine.behaviours.Add(b);
-                copies[c] = clone;
-            }
+            foreach (Component c in source.components.Skip(1)) copies[c] = copy.attach(c.GetType());
             foreach (Transform child in source.transform.children) cloneTree(child.gameObject, copy.transform, copies, offset);
             return copy;
         }
@@ -123,14 +118,18 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
+            Component c = attach(componentType);
+            if (c is MonoBehaviour) Engine.call(c, "Awake");
+            return c;
+        }
+
+        // A new component of the type on this object, its behaviour registered with the frame loop; no Awake yet.
+        internal Component attach(Type componentType)
+        {
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObject = this;
             components.Add(c);
-            if (c is MonoBehaviour b)
-            {
-                Engine.behaviours.Add(b);
-                Engine.call(b, "Awake");
-            }
+            if (c is MonoBehaviour b) Engine.behaviours.Add(b);
             return c;
         }
 
