@@ -108,7 +108,7 @@ public class AudioManager : MonoBehaviour {
         () => {
             Debug.Log("finish");
             playMusic(clip);
-            AudioSourceMusic.volume = 0.8f;
+            AudioSourceMusic.volume = musicVolume;
         });
     }
     public void playUI(AudioClip clip) {

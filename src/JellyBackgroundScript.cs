@@ -63,7 +63,7 @@ public class JellyBackgroundScript : MonoBehaviour {
 
 			for(int i = -1; i < NX + 1; i++) {
 
-				Vector3 worldPoint = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width/NX * i + Screen.width/NX/2, Screen.height/NY * j + Screen.width/NY/2, 0));
+				Vector3 worldPoint = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width/NX * i + Screen.width/NX/2, Screen.height/NY * j + Screen.height/NY/2, 0));
 				worldPoint.z = 1;
 				
 				GameObject pointInstance = Instantiate(point, worldPoint, Quaternion.identity) as GameObject;

@@ -116,7 +116,7 @@ public class KeypointsRotation : MonoBehaviour
 
 	bool isMultisteps ()
 	{
-		return this.steps.Length > 0;
+		return this.steps.Length > 1;
 	}
 
 

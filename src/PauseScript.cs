@@ -28,6 +28,7 @@ public class PauseScript : MonoBehaviour {
 
 		}
 		if (touchBegan) {
+			touchEndHere = false;
 			if (touchOverHere (Input.mousePosition)) {
 				touchStartHere = true;
 			} else {

@@ -93,7 +93,7 @@ public class PositionTween : MonoBehaviour {
 	}
 	
 	void Reverse() {
-		if(DeltaTime() == 1.0f && this.repeat) {
+		if(this.repeat && DeltaTime() == 1.0f) {
 			Vector2 temp = this.finalPosition;
 			this.finalPosition = this.startPosition;
 			this.startPosition = temp;

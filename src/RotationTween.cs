@@ -25,7 +25,7 @@ public class RotationTween : MonoBehaviour
 	void Start ()
     { 	
 		this.startTime = Time.time;
-        this.startRotation = transform.localRotation.z;
+        this.startRotation = transform.localEulerAngles.z;
 
         Debug.Log(startRotation);
 	}
@@ -36,7 +36,7 @@ public class RotationTween : MonoBehaviour
         if (!paused) {
 
             if (delay <= 0) {
-                transform.localRotation = Quaternion.Euler(new Vector3 (0.0f, 0.0f, this.startRotation + Curve (DeltaTime ())));
+                transform.localRotation = Quaternion.Euler(new Vector3 (0.0f, 0.0f, Curve (DeltaTime ())));
                 Reverse ();
             } else {
                 delay -= Time.deltaTime;
@@ -72,7 +72,7 @@ public class RotationTween : MonoBehaviour
 
 	
 	void Reverse() {
-		if (DeltaTime () == 1.0f && this.repeat) {
+		if (this.repeat && DeltaTime () == 1.0f) {
 			float temp = this.finalRotation;
 			this.finalRotation = this.startRotation;
 			this.startRotation = temp;

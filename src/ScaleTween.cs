@@ -71,7 +71,7 @@ public class ScaleTween : MonoBehaviour {
 	}
 	
 	void Reverse() {
-		if(DeltaTime() == 1.0f && this.repeat) {
+		if(this.repeat && DeltaTime() == 1.0f) {
 			Vector3 temp = this.finalScale;
 			this.finalScale = this.startScale;
 			this.startScale = temp;

@@ -28,10 +28,8 @@ public class SceneDirector : MonoBehaviour
 
     void Update () {
         if (enterShowMenu) {
-            EventsManager.instance.triggerShowMenu();
             animateMenuToVisibile();
         } else if (enterHideMenu) {
-            EventsManager.instance.triggerHideMenu();
             animateMenuToHide();
         }
     }
@@ -79,10 +77,12 @@ public class SceneDirector : MonoBehaviour
     
     public void showMenu () {
         enterShowMenu = true;
+        EventsManager.instance.triggerShowMenu();
     }
     
     public void dismissMenu () {
         enterHideMenu = true;
+        EventsManager.instance.triggerHideMenu();
     }
     
     public void sceneReady () {

@@ -90,7 +90,7 @@ public class TutorialPositionTween : MonoBehaviour {
 	}
 	
 	void Reverse() {
-		if(DeltaTime() == 1.0f && this.repeat) {
+		if(this.repeat && DeltaTime() == 1.0f) {
 			Vector2 temp = this.finalPosition;
 			this.finalPosition = this.startPosition;
 			this.startPosition = temp;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Object = UnityEngine.Object;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -276,7 +277,7 @@ public class JobTests : GameTest {
         Assert.InRange(audio.AudioSourceMusic.volume, 0, 0.45f);
         Assert.Equal("linia_theme", audio.AudioSourceMusic.clip.name);
         Engine.Run(1.2f);
-        Assert.True(audio.AudioSourceMusic.clip == theme && audio.AudioSourceMusic.volume == 0.8f);
+        Assert.True(audio.AudioSourceMusic.clip == theme && audio.AudioSourceMusic.volume == 0.5f);
 
         GameManager.instance.setUserPreference_Music(false);
         Engine.Reset();
@@ -324,11 +325,9 @@ public class JobTests : GameTest {
             shapes.Add(go);
             return go;
         }
-        bool completed = false;
         PositionTween move = Shape(0).AddComponent<PositionTween>();
         move.startPosition = new Vector2(-1, 0);
         move.duration = 0.3f;
-        move.CompletionCallback.AddListener(() => completed = true);
         GameObject moved = shapes[0];
         shapes.Clear();
         RotationTween turn = Shape(0).AddComponent<RotationTween>();
@@ -357,10 +356,25 @@ public class JobTests : GameTest {
         GameObject hand = new GameObject("Hand");
         hand.AddComponent<TutorialPositionTween>().startPosition = new Vector2(0, -2);
 
+        // A tween that does not repeat calls its completion once; a rotation starts from the angle it finds.
+        int completions = 0;
+        GameObject once = new GameObject("Once");
+        once.transform.localEulerAngles = new Vector3(0, 0, 30);
+        RotationTween onceTurn = once.AddComponent<RotationTween>();
+        onceTurn.finalRotation = 90;
+        ScaleTween onceGrow = once.AddComponent<ScaleTween>();
+        TutorialPositionTween onceHand = once.AddComponent<TutorialPositionTween>();
+        onceTurn.duration = onceGrow.duration = onceHand.duration = 0.3f;
+        foreach (UnityEvent done in new[] { move.CompletionCallback, onceTurn.CompletionCallback, onceGrow.CompletionCallback, onceHand.CompletionCallback }) {
+            done.AddListener(() => completions++);
+        }
+        Engine.Frame();
+        Assert.InRange(once.transform.localEulerAngles.z, 29.9f, 30.1f);
+
         Engine.Press(360, 768);
         Engine.Run(0.6f);
         Assert.InRange(hand.transform.position.y, -1.9f, -1);
-        Assert.True(completed && moved.GetComponent<PositionTween>() == null);
+        Assert.True(completions == 4 && moved.GetComponent<PositionTween>() == null);
         Assert.Equal(Vector3.zero.ToString(), moved.transform.position.ToString());
         Assert.All(State().Zip(start), pair => Assert.NotEqual(pair.Second, pair.First));
         Assert.InRange(shapes[0].transform.localEulerAngles.z, 5, 60);
