@@ -280,9 +280,9 @@ public class Goal : MonoBehaviour
 	{
 		if (buttonType == Goal.RESTAR_BTN)
 		{
-			if (GameObject.FindGameObjectsWithTag ("RestartBtn").Length > 0)
+			if (GameObject.FindGameObjectsWithTag (RESTART_TAG).Length > 0)
 			{
-				GameObject btn = GameObject.FindGameObjectsWithTag ("RestartBtn")[0];
+				GameObject btn = GameObject.FindGameObjectsWithTag (RESTART_TAG)[0];
 
 				AnimationHelper.Animate(Time.time, 0.25f, 
 					t => 
@@ -298,9 +298,9 @@ public class Goal : MonoBehaviour
 		}
 		else if (buttonType == Goal.NEXT_LEVEL_BTN)
 		{
-			if (GameObject.FindGameObjectsWithTag ("NextLevelBtn").Length > 0)
+			if (GameObject.FindGameObjectsWithTag (NEXT_LEVEL_TAG).Length > 0)
 			{
-				GameObject btn = GameObject.FindGameObjectsWithTag ("NextLevelBtn")[0];
+				GameObject btn = GameObject.FindGameObjectsWithTag (NEXT_LEVEL_TAG)[0];
 				btn.transform.localScale = new Vector3 (buttonScale, buttonScale, buttonScale);
 				AnimationHelper.Animate(Time.time, 0.25f, 
 					t => 
@@ -316,9 +316,9 @@ public class Goal : MonoBehaviour
 		}
 		else if (buttonType == Goal.PAUSE_BTN)
 		{
-			if (GameObject.FindGameObjectsWithTag ("PauseBtn").Length > 0)
+			if (GameObject.FindGameObjectsWithTag (PAUSE_TAG).Length > 0)
 			{
-				GameObject btn = GameObject.FindGameObjectsWithTag ("PauseBtn") [0];
+				GameObject btn = GameObject.FindGameObjectsWithTag (PAUSE_TAG) [0];
 				btn.transform.localScale = new Vector3 (buttonScale, buttonScale, buttonScale);
 				AnimationHelper.Animate(Time.time, 0.25f, 
 					t => 
