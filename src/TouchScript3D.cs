@@ -123,35 +123,32 @@ public class TouchScript3D : MonoBehaviour {
     }
 
     private void computeRaycast() {
-        List<Color> results = new List<Color>();
-        List<Vector3> clicks = new List<Vector3>();
-        int n_rounds = 500;
-        float delta_x = Mathf.Abs((startPos3D.x - endPos3D.x) / n_rounds);
-        float delta_y = Mathf.Abs((startPos3D.y - endPos3D.y) / n_rounds);
+        List<Color> colors = new List<Color>();
+        List<Vector3> positions = new List<Vector3>();
+        int points = 500;
+        float delta_x = Mathf.Abs((startPos3D.x - endPos3D.x) / points);
+        float delta_y = Mathf.Abs((startPos3D.y - endPos3D.y) / points);
         int sign_x = (startPos3D.x - endPos3D.x) < 0 ? 1 : -1;
         int sign_y = (startPos3D.y - endPos3D.y) < 0 ? 1 : -1;
-        for (int i = 0; i < n_rounds; i++) {
+        for (int i = 0; i < points; i++) {
             Vector3 clickPosition = new Vector3((startPos3D.x + i * delta_x * sign_x), (startPos3D.y + i * delta_y * sign_y), 0);
-            GameObject foregroundSprite = GetFrontmostRaycastHit(clickPosition);
-            if (foregroundSprite != null && foregroundSprite.tag == "GameShape") {
-                Color actColor = foregroundSprite.GetComponent<MeshRenderer>().materials[0].color;
-                if (results.Count == 0 || !UtilsScript.areSameColorsRGB(results[results.Count - 1], actColor)) {
-                    results.Add(actColor);
+            GameObject clickedGO = GetFrontmostRaycastHit(clickPosition);
+            if (clickedGO != null && clickedGO.tag == "GameShape") {
+                Color shapeColorTouched = clickedGO.GetComponent<MeshRenderer>().materials[0].color;
+                if (colors.Count == 0 || !UtilsScript.areSameColorsRGB(colors[colors.Count - 1], shapeColorTouched)) {
+                    colors.Add(shapeColorTouched);
                     Vector3 worldClickPosition = Camera.main.ScreenToWorldPoint(clickPosition);
                     worldClickPosition.z = -7;
-                    clicks.Add(worldClickPosition);
+                    positions.Add(worldClickPosition);
                 }
             }
         }
 
         Goal target = GetComponent<Goal>();
-        target.CheckResult(results, clicks);
+        target.CheckResult(colors, positions);
     }
     private GameObject GetFrontmostRaycastHit(Vector3 position) {
-        // calculate screen position of the touch
-        var screenPosition = position;
-
-        var ray = Camera.main.ScreenPointToRay(screenPosition);
+        var ray = Camera.main.ScreenPointToRay(position);
         RaycastHit raycastHit = new RaycastHit();
         bool hitBool = Physics.Raycast(ray, out raycastHit);
         if (hitBool) {
