@@ -93,7 +93,6 @@ public class Goal : MonoBehaviour
 		}
 		else
 		{
-			int count = 0;
 			for (int j = 0; j < added.Count; j++)
 			{
 				if (!UtilsScript.areSameColorsRGB (added[j], colors[j]))
@@ -102,7 +101,6 @@ public class Goal : MonoBehaviour
 					result = false;
 					break;
 				}
-				count++;
 			}
 		}
 

@@ -138,8 +138,7 @@ public class KeypointsTween : MonoBehaviour
 
       }
 
-      Transform[] res = transformList.ToArray();
-      return res;
+      return transformList.ToArray();
     }
 
 	Vector3[] transformsToPosition (Transform[] transforms)

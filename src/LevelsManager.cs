@@ -193,8 +193,7 @@ public class LevelsManager : MonoBehaviour
     }
 
     public int getSectionProgress(string sectionID) {
-        int _progress =  PlayerPrefs.GetInt(sectionID, 0); 
-        return _progress;
+        return PlayerPrefs.GetInt(sectionID, 0);
     }
 
     public string getSectionIDForSectionAtIndex(int index) {

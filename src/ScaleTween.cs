@@ -72,7 +72,7 @@ public class ScaleTween : MonoBehaviour {
 	
 	void Reverse() {
 		if(this.repeat && DeltaTime() == 1.0f) {
-			Vector3 temp = this.finalScale;
+			Vector2 temp = this.finalScale;
 			this.finalScale = this.startScale;
 			this.startScale = temp;
 			this.startTime = Time.time;

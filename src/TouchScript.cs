@@ -272,9 +272,7 @@ public class TouchScript : MonoBehaviour
 
 				GetFrontmostRaycastHitResult result;
 				result = new GetFrontmostRaycastHitResult();
-				Vector3 pos = position;
-
-				RaycastHit2D[] raycastHits = Physics2D.LinecastAll(pos, pos); // second param is redundant
+				RaycastHit2D[] raycastHits = Physics2D.LinecastAll(position, position); // second param is redundant
 
 
 
@@ -332,8 +330,7 @@ public class TouchScript : MonoBehaviour
 			RaycastHit hit;
 			Ray ray;
 
-			Vector3 pos = position;
-			ray = Camera.main.ScreenPointToRay(pos);
+			ray = Camera.main.ScreenPointToRay(position);
 			bool isHit = Physics.Raycast(ray, out hit);
 			if (isHit) {
 				return hit.collider.gameObject;
