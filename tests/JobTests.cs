@@ -18,7 +18,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J01_StartGame_BuildsSectionsAndPlaysThemeMutedByPreference() {
+    public void StartGame_BuildsSectionsAndPlaysThemeMutedByPreference() {
         PlayerPrefs.SetInt("Music", 0);
         DemoScene.Start();
         Engine.Frame();
@@ -30,7 +30,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J02_OpenLevel_LeavesTheOldSceneAndSetsUpTheLevel() {
+    public void OpenLevel_LeavesTheOldSceneAndSetsUpTheLevel() {
         LogicProbe logic = new GameObject("Logic") { tag = "Logic" }.AddComponent<LogicProbe>();
         SpriteRenderer mask = null;
         SceneManager.sceneLoaded += (scene, mode) => {
@@ -67,7 +67,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J03_Solve2DLevel_MatchesEveryColourAndUnlocksNext() {
+    public void Solve2DLevel_MatchesEveryColourAndUnlocksNext() {
         StartLevel();
         DrawLine(20, 700);
         Engine.Run(1.3f);
@@ -89,7 +89,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J04_Fail2DLevel_InAnotherOrderShowsCrossesAndRestart() {
+    public void Fail2DLevel_InAnotherOrderShowsCrossesAndRestart() {
         StartLevel();
         DrawLine(700, 20);
         Engine.Run(1.3f);
@@ -101,7 +101,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J05_TouchRules_ShortLineIgnoredAndHeldLineExpires() {
+    public void TouchRules_ShortLineIgnoredAndHeldLineExpires() {
         StartLevel();
         TouchScript touch = Level.GetComponent<TouchScript>();
         Play("down 100 640", "up 105 640");
@@ -125,7 +125,7 @@ public class JobTests : GameTest {
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void J06_Solve3DLevel_ReadsTheMaterialsUnderTheLine(bool withTouchScript3D) {
+    public void Solve3DLevel_ReadsTheMaterialsUnderTheLine(bool withTouchScript3D) {
         DemoScene.Start();
         SceneManager.sceneLoaded += (scene, mode) => {
             foreach (GameObject shape in GameObject.FindGameObjectsWithTag("GameShape")) {
@@ -148,7 +148,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J07_RestartLevel_ClearsTheTryAndResumes() {
+    public void RestartLevel_ClearsTheTryAndResumes() {
         StartLevel();
         DrawLine(700, 20);
         Engine.Run(1.3f);
@@ -166,7 +166,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J08_NextLevel_StoresProgressAndOpensTheNextLevel() {
+    public void NextLevel_StoresProgressAndOpensTheNextLevel() {
         StartLevel();
         DrawLine(20, 700);
         Engine.Run(1.3f);
@@ -178,7 +178,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J09_SavedProgress_RestoredComparedAndKeptAcrossARestart() {
+    public void SavedProgress_RestoredComparedAndKeptAcrossARestart() {
         _ = GameManager.instance;
         LevelsManager levels = LevelsManager.instance;
         levels.restoreGameState("Section_2", "3");
@@ -194,7 +194,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J10_PauseMenu_PausesUntilDismissedThenEscapeLeaves() {
+    public void PauseMenu_PausesUntilDismissedThenEscapeLeaves() {
         StartLevel();
         TouchScript touch = Level.GetComponent<TouchScript>();
         CanvasGroup menu = Tagged("Menu").GetComponent<CanvasGroup>();
@@ -220,7 +220,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J11_SceneNavigation_LoadsEachSceneAfterASecond() {
+    public void SceneNavigation_LoadsEachSceneAfterASecond() {
         DemoScene.BuildMainScene();
         SceneDirector director = SceneDirector.instance;
         Engine.Frame();
@@ -243,7 +243,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J12_SoundAndMusic_PlayAtTheirVolumesAndKeepThePreference() {
+    public void SoundAndMusic_PlayAtTheirVolumesAndKeepThePreference() {
         DemoScene.BuildMainScene();
         Engine.Frame();
         AudioManager audio = AudioManager.instance;
@@ -287,7 +287,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J13_Localization_TranslatesEachLanguageAndLocalizesComponents() {
+    public void Localization_TranslatesEachLanguageAndLocalizesComponents() {
         var resume = new Dictionary<SystemLanguage, string> {
             { SystemLanguage.English, "resume" }, { SystemLanguage.Italian, "riprendi" }, { SystemLanguage.German, "übernehmen" },
             { SystemLanguage.Spanish, "recuperar juego" }, { SystemLanguage.French, "reprendre" },
@@ -313,7 +313,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J14_ShapeAnimations_RunPauseAndResumeWhereTheyWere() {
+    public void ShapeAnimations_RunPauseAndResumeWhereTheyWere() {
         new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
         var shapes = new List<GameObject>();
         GameObject Shape(float x) {
@@ -402,7 +402,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J15_JellyBackground_BuildsASpringGridAfterASecond() {
+    public void JellyBackground_BuildsASpringGridAfterASecond() {
         new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
         GameObject point = new GameObject("Point");
         point.AddComponent<Rigidbody2D>();
@@ -428,7 +428,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J16_LinkButton_GreyWhilePressedOpensItsUrlOnRelease() {
+    public void LinkButton_GreyWhilePressedOpensItsUrlOnRelease() {
         DemoScene.BuildMainScene();
         Engine.Frame();
         GameObject link = new GameObject("Link");
@@ -449,7 +449,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J17_MenuButton_PressedColourUntilUpOrExit() {
+    public void MenuButton_PressedColourUntilUpOrExit() {
         GameObject go = new GameObject("Button");
         Image image = go.AddComponent<Image>();
         SpriteRenderer sprite = go.AddComponent<SpriteRenderer>();
@@ -468,7 +468,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J18_TutorialHand_HiddenAtTheFirstPress() {
+    public void TutorialHand_HiddenAtTheFirstPress() {
         GameObject tutorial = new GameObject("Tutorial");
         GameObject hand = new GameObject("Hand");
         hand.transform.parent = tutorial.transform;
@@ -480,7 +480,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J19_CameraEvents_RaiseTheCameraAnimationEvents() {
+    public void CameraEvents_RaiseTheCameraAnimationEvents() {
         GameObject camera = new GameObject("Camera");
         camera.AddComponent<CameraEvents>();
         int starts = 0, ends = 0;
@@ -493,7 +493,7 @@ public class JobTests : GameTest {
     }
 
     [Fact]
-    public void J20_Achievements_OnlyTheLastLevelOfASectionReportsIt() {
+    public void Achievements_OnlyTheLastLevelOfASectionReportsIt() {
         _ = GameManager.instance;
         foreach (var pair in LevelsManager.instance._levels) {
             GameCentersManager.instance.LevelPassed(pair.Key, pair.Value[pair.Value.Count - 2]);
